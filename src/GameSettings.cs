@@ -154,13 +154,15 @@ namespace Assets.Scripts
         }
 
         /// <summary>
-        /// Keeps the better in-memory result when the level is already in the list; a level past
-        /// the end is appended, which lands at the right index only when level equals Count + 1.
+        /// Keeps the better result, in memory and in PlayerPrefs, when the level is already in the
+        /// list; a level past the end is appended, which lands at the right index only when level
+        /// equals Count + 1.
         /// </summary>
         public void UpdateLevelResult(int level, int result)
         {
-            if(_levelResults.Count >= level && _levelResults[level - 1] < result)
+            if(_levelResults.Count >= level)
             {
+                if(_levelResults[level - 1] >= result) return;
                 _levelResults[level - 1] = result;
             }
             else
@@ -168,8 +170,6 @@ namespace Assets.Scripts
                 _levelResults.Add(result);
             }
             
-            // The passed result is always persisted, even when it is lower than the one kept in
-            // memory.
             PlayerPrefs.SetInt(string.Format("Level_{0}", level), result);
         }
 

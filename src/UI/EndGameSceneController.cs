@@ -44,13 +44,13 @@ namespace Assets.Scripts.UI
             ApplicationSettings settings = GameManager.instance.ApplicationSettings;
             if(settings.PromoItems.Count == 0)
             {
-                // With no promo items the modal is hidden; otherwise it stays open even if the
-                // first item is disabled and its fields never get filled.
+                // With no promo items the modal is hidden; otherwise it shows only when the first
+                // item, whose fields it gets, is enabled.
                 ModalPanel.SetActive(false);
             }
             else
             {
-                ModalPanel.SetActive(true);
+                ModalPanel.SetActive(settings.PromoItems[0].Enabled);
 
                 for (int i = 0; i < settings.PromoItems.Count; i++)
                 {

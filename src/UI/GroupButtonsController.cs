@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace Assets.Scripts.UI
 {    
     /// <summary>
-    /// Builds one page of the level-select grid; page Number starts at level Number * 15 + 1.
+    /// Builds one page of the level-select grid; page Number starts at level Number * 18 + 1.
     /// </summary>
     public class GroupButtonsController : MonoBehaviour
     {        
@@ -21,9 +21,8 @@ namespace Assets.Scripts.UI
 
         void Start()
         {
-            // Example: page 1 starts at level 16, yet 3 rows of 6 buttons create 18 levels, so
-            // pages overlap by three.
-            int level = Number * 15 + 1;
+            // Example: page 1 starts at level 19, after the 3 rows of 6 buttons of page 0.
+            int level = Number * 18 + 1;
             
             // Rows start at y 380 and step down 260; columns start at x -780 and step right 310,
             // in the parent's local units.
