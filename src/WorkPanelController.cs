@@ -1,5 +1,6 @@
 namespace Assets.Scripts
 {
+    using Assets.Scripts.Common;
     using Assets.Scripts.UI;
 
     using System;
