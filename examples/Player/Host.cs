@@ -33,22 +33,37 @@ namespace Player
             string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string name = words.Length > 1 ? words[1] : "";
             string rest = words.Length > 2 ? string.Join(" ", words.Skip(2)) : "";
-            switch (words.FirstOrDefault())
+            try
+            {
+                Do(words.FirstOrDefault(), name, rest);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException)
+            {
+                return e.Message + "\n" + Usage;
+            }
+
+            return words.FirstOrDefault() == "show" ? Drain() + Screen() : Drain();
+        }
+
+        const string Usage = "commands: show, click NAME [N], type NAME TEXT, pick NAME INDEX, key Escape|Menu|Home, swipe left|right|up|down, wait SECONDS\n";
+
+        void Do(string command, string name, string rest)
+        {
+            switch (command)
             {
                 case "show":
-                    return Drain() + Screen();
+                    break;
                 case "click":
-                    Button button = Find(name, rest == "" ? 1 : int.Parse(rest))?.GetComponent<Button>();
-                    if (button == null) return "no button " + name + "\n";
+                    Button button = Target<Button>(name, rest == "" ? 1 : int.Parse(rest));
                     if (button.interactable) button.onClick.Invoke();
                     Settle(Engine.Frame());
                     break;
                 case "type":
-                    Find(name).GetComponent<InputField>().text = rest;
+                    Target<InputField>(name).text = rest;
                     Settle(Engine.Frame());
                     break;
                 case "pick":
-                    Dropdown dropdown = Find(name).GetComponent<Dropdown>();
+                    Dropdown dropdown = Target<Dropdown>(name);
                     dropdown.value = int.Parse(rest);
                     dropdown.onValueChanged.Invoke(dropdown.value);
                     Settle(Engine.Frame());
@@ -69,10 +84,15 @@ namespace Player
                     Settle(last);
                     break;
                 default:
-                    return "commands: show, click NAME [N], type NAME TEXT, pick NAME INDEX, key Escape|Menu|Home, swipe left|right|up|down, wait SECONDS\n";
+                    throw new ArgumentException("unknown command " + command);
             }
+        }
 
-            return Drain();
+        static T Target<T>(string name, int n = 1) where T : Component
+        {
+            T component = Find(name, n)?.GetComponent<T>();
+            if (component == null) throw new ArgumentException(string.Format("no {0} {1}", typeof(T).Name, name));
+            return component;
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Running()
         {
             return Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
-                .Where(b => b.started && b.enabled && !b.destroyed).ToList();
+                .Where(b => b.started && b.enabled).ToList();
         }
 
         static void StartPending()
@@ -78,7 +78,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour behaviour in due)
                 {
                     behaviour.started = true;
-                    if (!behaviour.destroyed) Call(behaviour, "Start");
+                    Call(behaviour, "Start");
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace UnityEngine
 
         internal static void Wake(Component component)
         {
-            if (component is MonoBehaviour behaviour && !behaviour.awoken && !behaviour.destroyed)
+            if (component is MonoBehaviour behaviour && !behaviour.awoken)
             {
                 behaviour.awoken = true;
                 Call(behaviour, "Awake");
@@ -130,17 +130,17 @@ namespace UnityEngine
                 messages[key] = method;
             }
 
-            if (method != null) Catch(() => method.Invoke(behaviour, null));
+            if (method != null && !behaviour.destroyed) Catch(() => method.Invoke(behaviour, null) == null);
         }
 
         /// <summary>
         /// An exception in a script is logged and the frame goes on, as in Unity.
         /// </summary>
-        static bool Catch(Func<object> action)
+        static bool Catch(Func<bool> action)
         {
             try
             {
-                return action() is bool b && b;
+                return action();
             }
             catch (Exception e)
             {
@@ -149,8 +149,6 @@ namespace UnityEngine
                 return false;
             }
         }
-
-        static bool Catch(Func<bool> action) { return Catch(() => (object)action()); }
 
         /// <summary>
         /// Clones the hierarchy with its components; fields and event listeners that point inside
