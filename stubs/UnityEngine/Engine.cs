@@ -112,7 +112,7 @@ namespace UnityEngine
             }
         }
 
-        static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>
         /// Calls the script's own method of that name, public or not, declared in its class or a
@@ -120,7 +120,7 @@ namespace UnityEngine
         /// </summary>
         static void Call(MonoBehaviour behaviour, string message)
         {
-            string key = behaviour.GetType().FullName + "." + message;
+            var key = (behaviour.GetType(), message);
             if (!messages.TryGetValue(key, out MethodInfo method))
             {
                 for (Type type = behaviour.GetType(); method == null && type != typeof(MonoBehaviour); type = type.BaseType)
@@ -130,7 +130,7 @@ namespace UnityEngine
                 messages[key] = method;
             }
 
-            if (method != null && !behaviour.destroyed) Catch(() => method.Invoke(behaviour, null) == null);
+            if (method != null && !behaviour.destroyed) Catch(() => { method.Invoke(behaviour, null); return true; });
         }
 
         /// <summary>
@@ -159,6 +159,7 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CloneTree(original, null, map, pairs);
+            root.name = original.name + "(Clone)";
             foreach (var pair in pairs)
             {
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)

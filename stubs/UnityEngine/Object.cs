@@ -34,9 +34,7 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject clone = Engine.Clone((GameObject)(Object)original);
-            clone.name = original.name + "(Clone)";
-            return (T)(Object)clone;
+            return (T)(Object)Engine.Clone((GameObject)(Object)original);
         }
 
         public static void Destroy(Object obj)
