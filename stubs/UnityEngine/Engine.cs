@@ -48,8 +48,8 @@ namespace UnityEngine
         public static bool Frame()
         {
             StartPending();
-            foreach (MonoBehaviour behaviour in Running()) Call(behaviour, "Update");
-            foreach (MonoBehaviour behaviour in Running())
+            foreach (MonoBehaviour behaviour in Behaviours(true)) Call(behaviour, "Update");
+            foreach (MonoBehaviour behaviour in Behaviours(true))
             {
                 foreach (var routine in behaviour.routines.ToList())
                 {
@@ -58,22 +58,24 @@ namespace UnityEngine
                     Step(behaviour, routine.Key);
                 }
             }
-            foreach (MonoBehaviour behaviour in Running()) Call(behaviour, "OnGUI");
+            foreach (MonoBehaviour behaviour in Behaviours(true)) Call(behaviour, "OnGUI");
             time += Time.deltaTime;
             return SceneManager.RunPending();
         }
 
-        static List<MonoBehaviour> Running()
+        /// <summary>
+        /// The enabled scripts on objects active in the hierarchy, of those given awake or started.
+        /// </summary>
+        static List<MonoBehaviour> Behaviours(bool started)
         {
             return Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
-                .Where(b => b.started && b.enabled).ToList();
+                .Where(b => b.awoken && b.started == started && b.enabled).ToList();
         }
 
         static void StartPending()
         {
             List<MonoBehaviour> due;
-            while ((due = Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>())
-                .Where(b => b.awoken && !b.started && b.enabled).ToList()).Count > 0)
+            while ((due = Behaviours(false)).Count > 0)
             {
                 foreach (MonoBehaviour behaviour in due)
                 {
