@@ -278,7 +278,7 @@ namespace Assets.Scripts
             }
         }
 
-        void OnGUI()
+        void LateUpdate()
         {
             // The countdown stops once all pairs have been found.
             if (levelComplete)

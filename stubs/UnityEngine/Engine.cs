@@ -42,8 +42,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame of Time.frameTime: Start where due, Update, due coroutines, OnGUI, then the
-        /// scene loads asked for. Returns whether a scene was loaded or unloaded.
+        /// One frame of Time.frameTime: Start where due, Update, due coroutines, LateUpdate, OnGUI
+        /// twice (for the layout and the repaint events, as Unity sends them), then the scene loads
+        /// asked for. Returns whether a scene was loaded or unloaded.
         /// </summary>
         public static bool Frame()
         {
@@ -58,7 +59,8 @@ namespace UnityEngine
                     Step(behaviour, routine.Key);
                 }
             }
-            foreach (MonoBehaviour behaviour in Behaviours(true)) Call(behaviour, "OnGUI");
+            foreach (MonoBehaviour behaviour in Behaviours(true)) Call(behaviour, "LateUpdate");
+            for (int gui = 0; gui < 2; gui++) foreach (MonoBehaviour behaviour in Behaviours(true)) Call(behaviour, "OnGUI");
             time += Time.deltaTime;
             return SceneManager.RunPending();
         }
