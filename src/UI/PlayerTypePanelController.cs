@@ -33,6 +33,7 @@ namespace Assets.Scripts.UI
             }
 
             LeftButton.interactable = currencPlayerType != 0; ;
+            RightButton.interactable = currencPlayerType < TypeImages.Count - 1;
         }
 
         // Update is called once per frame

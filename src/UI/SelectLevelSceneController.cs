@@ -92,6 +92,7 @@ namespace Assets.Scripts.UI
 
             currentNumber++;
             currentGroup.SetActive(false);
+            Destroy(currentGroup);
             CreateGroupButons();
         }
 
