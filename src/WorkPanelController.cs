@@ -13,7 +13,7 @@ namespace Assets.Scripts
 
     /// <summary>
     /// Builds the card grid for the chosen difficulty, runs the countdown and compares opened cards
-    /// in pairs. counter holds the number of cards still on the board.
+    /// in pairs. cardsLeft holds the number of cards still on the board.
     /// </summary>
     public class WorkPanelController : MonoBehaviour
     {
@@ -34,7 +34,7 @@ namespace Assets.Scripts
 
         public Text TimeText;
 
-        private int counter;
+        private int cardsLeft;
 
         GameGUIController _gameGuiController;
 
@@ -51,7 +51,7 @@ namespace Assets.Scripts
         {
             _gameGuiController = GameObject.FindGameObjectWithTag("GUI").GetComponent<GameGUIController>();
 
-            counter = 0;
+            cardsLeft = 0;
 
             // One randomly chosen cover image is used for every card.
             var coverIndex = GetRandom(CoverBackgrounds.Count);
@@ -106,55 +106,54 @@ namespace Assets.Scripts
         /// </summary>
         protected int GetRandom(int mod)
         {
-            var counter = Random.Range(0, 100);
-            return counter % mod;
+            return Random.Range(0, 100) % mod;
         }
 
         /// <summary>
-        /// Returns capasity slots holding capasity/2 different image indexes, each placed in
-        /// exactly two random slots. capasity must be even, and TypeImages.Count must be at least
-        /// capasity/2, or the image loop never ends.
+        /// Returns capacity slots holding capacity/2 different image indexes, each placed in
+        /// exactly two random slots. capacity must be even, and TypeImages.Count must be at least
+        /// capacity/2, or the image loop never ends.
         /// </summary>
-        private int[] GetTypes(int capasity)
+        private int[] GetTypes(int capacity)
         {
-            var list = new int[capasity];
+            var list = new int[capacity];
 
-            var types = new List<int>(capasity);
-            var myColors = new List<int>(capasity / 2);
+            var usedSlots = new List<int>(capacity);
+            var usedImages = new List<int>(capacity / 2);
 
-            for (var i = 0; i < capasity / 2; i++)
+            for (var i = 0; i < capacity / 2; i++)
             {
-                int current;
+                int firstSlot;
 
                 do
                 {
-                    current = GetRandom(capasity);
-                } while (types.Contains(current));
+                    firstSlot = GetRandom(capacity);
+                } while (usedSlots.Contains(firstSlot));
 
-                types.Add(current);
+                usedSlots.Add(firstSlot);
 
-                int current2;
-
-                do
-                {
-                    current2 = GetRandom(capasity);
-                } while (types.Contains(current2));
-
-                types.Add(current2);
-
-                int current3;
+                int secondSlot;
 
                 do
                 {
-                    current3 = GetRandom(TypeImages.Count);
-                } while (myColors.Contains(current3));
+                    secondSlot = GetRandom(capacity);
+                } while (usedSlots.Contains(secondSlot));
 
-                myColors.Add(current3);
+                usedSlots.Add(secondSlot);
+
+                int image;
+
+                do
+                {
+                    image = GetRandom(TypeImages.Count);
+                } while (usedImages.Contains(image));
+
+                usedImages.Add(image);
 
 
                 // Both chosen slots get the same image index, so they form a matching pair.
-                list[current] = current3;
-                list[current2] = current3;
+                list[firstSlot] = image;
+                list[secondSlot] = image;
             }
 
             return list;
@@ -164,10 +163,10 @@ namespace Assets.Scripts
         {
             // Easy is 3 rows of 2 cards, 6 in all. Positions are local to this panel, and the top
             // row is at y 664.
-            counter = 6;
+            cardsLeft = 6;
 
-            int[] arr = GetTypes(counter);
-            int counter2 = 0;
+            int[] types = GetTypes(cardsLeft);
+            int cardIndex = 0;
 
             var y = 664.0f;
 
@@ -188,12 +187,12 @@ namespace Assets.Scripts
                     var imageButton = buttonObject.GetComponent<ImageButtonController>();
 
                     imageButton.WorkPanelController = this;
-                    imageButton.Type = arr[counter2];
-                    imageButton.SetImages(TypeImages[arr[counter2]], CoverBackgrounds[coverIndex]);
+                    imageButton.Type = types[cardIndex];
+                    imageButton.SetImages(TypeImages[types[cardIndex]], CoverBackgrounds[coverIndex]);
 
                     x += 736.0f;
 
-                    counter2++;
+                    cardIndex++;
                 }
 
                 y -= 685.0f;
@@ -203,10 +202,10 @@ namespace Assets.Scripts
         private void Normal(int coverIndex)
         {
             // Normal is 4 rows of 3 cards, 12 in all.
-            counter = 12;
+            cardsLeft = 12;
 
-            int[] arr = GetTypes(counter);
-            int counter2 = 0;
+            int[] types = GetTypes(cardsLeft);
+            int cardIndex = 0;
 
             var y = 664.0f;
 
@@ -227,12 +226,12 @@ namespace Assets.Scripts
                     var imageButton = buttonObject.GetComponent<ImageButtonController>();
 
                     imageButton.WorkPanelController = this;
-                    imageButton.Type = arr[counter2];
-                    imageButton.SetImages(TypeImages[arr[counter2]], CoverBackgrounds[coverIndex]);
+                    imageButton.Type = types[cardIndex];
+                    imageButton.SetImages(TypeImages[types[cardIndex]], CoverBackgrounds[coverIndex]);
 
                     x += 550.0f;
 
-                    counter2++;
+                    cardIndex++;
                 }
 
                 y -= 562.0f;
@@ -242,10 +241,10 @@ namespace Assets.Scripts
         private void Hard(int coverIndex)
         {
             // Hard is 5 rows of 4 cards, 20 in all.
-            counter = 20;
+            cardsLeft = 20;
 
-            int[] arr = GetTypes(counter);
-            int counter2 = 0;
+            int[] types = GetTypes(cardsLeft);
+            int cardIndex = 0;
 
             var y = 664.0f;
 
@@ -266,12 +265,12 @@ namespace Assets.Scripts
                     var imageButton = buttonObject.GetComponent<ImageButtonController>();
 
                     imageButton.WorkPanelController = this;
-                    imageButton.Type = arr[counter2];
-                    imageButton.SetImages(TypeImages[arr[counter2]], CoverBackgrounds[coverIndex]);
+                    imageButton.Type = types[cardIndex];
+                    imageButton.SetImages(TypeImages[types[cardIndex]], CoverBackgrounds[coverIndex]);
 
                     x += 449.0f;
 
-                    counter2++;
+                    cardIndex++;
                 }
 
                 y -= 476.0f;
@@ -318,9 +317,9 @@ namespace Assets.Scripts
             _secondButton.State = ButtonState.End;
 
             // Each match removes two cards, so 0 means every pair has been found.
-            counter -= 2;
+            cardsLeft -= 2;
 
-            if (counter == 0)
+            if (cardsLeft == 0)
             {
 
                 levelComplete = true;
