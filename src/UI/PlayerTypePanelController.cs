@@ -17,7 +17,7 @@ namespace Assets.Scripts.UI
 
         public List<Sprite> TypeImages;
 
-        int currencPlayerType;
+        int currentPlayerType;
 
         // Use this for initialization
         void Start()
@@ -25,15 +25,15 @@ namespace Assets.Scripts.UI
             try
             {
                 // If the settings can't be read, the first look is used.
-                currencPlayerType = (int)GameManager.instance.Settings.PlayerType;
+                currentPlayerType = (int)GameManager.instance.Settings.PlayerType;
             }
             catch (Exception)
             {
-                currencPlayerType = 0;
+                currentPlayerType = 0;
             }
 
-            LeftButton.interactable = currencPlayerType != 0; ;
-            RightButton.interactable = currencPlayerType < TypeImages.Count - 1;
+            LeftButton.interactable = currentPlayerType != 0;
+            RightButton.interactable = currentPlayerType < TypeImages.Count - 1;
         }
 
         // Update is called once per frame
@@ -44,20 +44,20 @@ namespace Assets.Scripts.UI
 
         public void LeftButtonClick()
         {
-            currencPlayerType--;
-            TypeImage.sprite = TypeImages[currencPlayerType];
-            LeftButton.interactable = currencPlayerType != 0;
+            currentPlayerType--;
+            TypeImage.sprite = TypeImages[currentPlayerType];
+            LeftButton.interactable = currentPlayerType != 0;
             // The buttons switch off at the ends of TypeImages. For example, with 4 images index 0
             // disables Left and index 3 disables Right.
-            RightButton.interactable = currencPlayerType < TypeImages.Count - 1;
+            RightButton.interactable = currentPlayerType < TypeImages.Count - 1;
         }
 
         public void RightButtonClick()
         {
-            currencPlayerType++;
-            TypeImage.sprite = TypeImages[currencPlayerType];
-            LeftButton.interactable = currencPlayerType != 0;
-            RightButton.interactable = currencPlayerType < TypeImages.Count - 1;
+            currentPlayerType++;
+            TypeImage.sprite = TypeImages[currentPlayerType];
+            LeftButton.interactable = currentPlayerType != 0;
+            RightButton.interactable = currentPlayerType < TypeImages.Count - 1;
         }
     }
 }

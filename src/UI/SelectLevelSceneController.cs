@@ -34,14 +34,14 @@ namespace Assets.Scripts.UI
 
         private void Start()
         {
-            CreateGroupButons();
+            CreateGroupButtons();
         }
 
         /// <summary>
         /// Each call builds a new panel from the prefab. Passing false keeps the prefab's local
         /// layout under this object, and the scale is set back to 1.
         /// </summary>
-        private void CreateGroupButons()
+        private void CreateGroupButtons()
         {
             currentGroup = Instantiate(LevelPanelPrefab);
             currentGroup.transform.SetParent(this.transform, false);
@@ -93,7 +93,7 @@ namespace Assets.Scripts.UI
             currentNumber++;
             currentGroup.SetActive(false);
             Destroy(currentGroup);
-            CreateGroupButons();
+            CreateGroupButtons();
         }
 
         public void DownLevelClickButton()
@@ -109,7 +109,7 @@ namespace Assets.Scripts.UI
             currentNumber--;
             currentGroup.SetActive(false);
             Destroy(currentGroup);
-            CreateGroupButons();
+            CreateGroupButtons();
         }
     }
 }
