@@ -199,7 +199,7 @@ namespace Assets.Scripts
         /// Unlock flags live under keys like "PlayerType2"; Type1 counts as unlocked when no flag
         /// is stored, every other type as locked.
         /// </summary>
-        public bool CheckPlayerTypeAvaliable(PlayerTypes type)
+        public bool CheckPlayerTypeAvailable(PlayerTypes type)
         {
             if(type == PlayerTypes.Type1)
             {
@@ -211,7 +211,7 @@ namespace Assets.Scripts
             }
         }
 
-        public void SetPlayerTypeAvaliable(PlayerTypes type)
+        public void SetPlayerTypeAvailable(PlayerTypes type)
         {
             PlayerPrefs.SetInt(string.Format("{0}{1}", Settings.PlayerType, (int)type), 1);
         }

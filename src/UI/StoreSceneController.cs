@@ -97,13 +97,13 @@ namespace Assets.Scripts.UI
             RightImage.sprite = Images[right];
             LeftImage.sprite = Images[left];
 
-            RightLockImage.gameObject.SetActive(!GameManager.instance.Settings.CheckPlayerTypeAvaliable((PlayerTypes)right));
-            LeftLockImage.gameObject.SetActive(!GameManager.instance.Settings.CheckPlayerTypeAvaliable((PlayerTypes)left));
+            RightLockImage.gameObject.SetActive(!GameManager.instance.Settings.CheckPlayerTypeAvailable((PlayerTypes)right));
+            LeftLockImage.gameObject.SetActive(!GameManager.instance.Settings.CheckPlayerTypeAvailable((PlayerTypes)left));
 
             CurrentImage.sprite = Images[_currentPlayerType];
 
             // Moving onto an unlocked look selects it at once as the player's type.
-            if (GameManager.instance.Settings.CheckPlayerTypeAvaliable((PlayerTypes)_currentPlayerType))
+            if (GameManager.instance.Settings.CheckPlayerTypeAvailable((PlayerTypes)_currentPlayerType))
             {
                 GameManager.instance.Settings.PlayerType = (PlayerTypes)_currentPlayerType;
                 CurrentLockImage.gameObject.SetActive(false);
@@ -162,7 +162,7 @@ namespace Assets.Scripts.UI
             {
                 GameManager.instance.Settings.AllPoints -= _currentPrice;
                 // SetImages below sees the look as unlocked and selects it.
-                GameManager.instance.Settings.SetPlayerTypeAvaliable((PlayerTypes)_currentPlayerType);
+                GameManager.instance.Settings.SetPlayerTypeAvailable((PlayerTypes)_currentPlayerType);
                 AllPointsText.text = GameManager.instance.Settings.AllPoints.ToString();
 
                 SetImages();

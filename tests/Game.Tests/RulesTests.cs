@@ -50,11 +50,11 @@ namespace Game.Tests
         public void OnlyTheFirstPlayerTypeIsFreeUntilAnotherIsBought()
         {
             var settings = LoadSettings();
-            Assert.True(settings.CheckPlayerTypeAvaliable(PlayerTypes.Type1));
-            Assert.False(settings.CheckPlayerTypeAvaliable(PlayerTypes.Type2));
+            Assert.True(settings.CheckPlayerTypeAvailable(PlayerTypes.Type1));
+            Assert.False(settings.CheckPlayerTypeAvailable(PlayerTypes.Type2));
 
-            settings.SetPlayerTypeAvaliable(PlayerTypes.Type2);
-            Assert.True(settings.CheckPlayerTypeAvaliable(PlayerTypes.Type2));
+            settings.SetPlayerTypeAvailable(PlayerTypes.Type2);
+            Assert.True(settings.CheckPlayerTypeAvailable(PlayerTypes.Type2));
         }
 
         [Theory]
