@@ -38,7 +38,7 @@ namespace Assets.Scripts.UI
                     // position under the new parent.
                     buttonObj.transform.SetParent(this.transform, false);
                     buttonObj.transform.localScale = new Vector3(1, 1, 1);
-                    buttonObj.gameObject.GetComponent<RectTransform>().localPosition = new Vector3(x, y, 0);
+                    buttonObj.GetComponent<RectTransform>().localPosition = new Vector3(x, y, 0);
 
                     LevelButtonController controller = buttonObj.GetComponent<LevelButtonController>();                    
                     controller.Level = level;
