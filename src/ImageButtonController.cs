@@ -30,8 +30,7 @@ namespace Assets.Scripts
 
         public void SetImages(Sprite typeSprite, Sprite coverSprite)
         {
-            Button b = GetComponent<Button>();
-            b.image.sprite = coverSprite;
+            GetComponent<Button>().image.sprite = coverSprite;
             TypeImage.sprite = typeSprite;
         }
 
